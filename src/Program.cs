@@ -58,6 +58,10 @@ namespace SDP_Proj_1
             compare = (long)Math.Pow(2, num_bits-1);
             mainform.button1.Click += new EventHandler(button1_Click);
             mainform.button2.Click += new EventHandler(button2_Click);
+            mainform.button4.Click += new EventHandler(button4_Click);
+            mainform.button5.Click += new EventHandler(button5_Click);
+            mainform.button15.Click += new EventHandler(button15_Click);
+            mainform.button16.Click += new EventHandler(button16_Click);
             mainform.comboBox1.SelectedIndexChanged += new EventHandler(comboBox1_SelectedIndexChanged);
 
 
