@@ -36,6 +36,7 @@ namespace SDP_Proj_1
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
+                return;
             }
 
             // Status colour shows only whether the USB link came up. It makes no check that the

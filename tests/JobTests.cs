@@ -3,6 +3,8 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
+using sdpApi1;
 using Xunit;
 
 namespace SDP_Proj_1.Tests
@@ -17,20 +19,26 @@ namespace SDP_Proj_1.Tests
             return File.Exists("log_file.txt") ? File.ReadAllLines("log_file.txt") : new string[0];
         }
 
-        static void RunProgram(Action<Form1> act)
+        static Thread StartProgram(Exception[] failure)
         {
-            Form1 before = Program.mainform;
-            Exception failure = null;
             var thread = new Thread(() =>
             {
                 try { typeof(Program).Assembly.EntryPoint.Invoke(null, null); }
-                catch (Exception e) { failure = e; }
+                catch (Exception e) { failure[0] = e; }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            while (failure == null && (Program.mainform == before || !Program.mainform.IsHandleCreated))
+            return thread;
+        }
+
+        static void RunProgram(Action<Form1> act)
+        {
+            Form1 before = Program.mainform;
+            var failure = new Exception[1];
+            Thread thread = StartProgram(failure);
+            while (failure[0] == null && (Program.mainform == before || !Program.mainform.IsHandleCreated))
                 Thread.Sleep(50);
-            Assert.Null(failure);
+            Assert.Null(failure[0]);
             try
             {
                 Program.mainform.Invoke((Action)(() => act(Program.mainform)));
@@ -40,7 +48,7 @@ namespace SDP_Proj_1.Tests
                 Program.mainform.Invoke((Action)Program.mainform.Close);
                 thread.Join();
             }
-            Assert.Null(failure);
+            Assert.Null(failure[0]);
         }
 
         [Fact]
@@ -58,6 +66,25 @@ namespace SDP_Proj_1.Tests
             });
             Assert.Equal(new[] { Header }, Log().Skip(lines));
             Assert.False(Program.mysdpbase.connected);
+
+            // With no board, the error is shown and the program ends instead of failing on the missing board.
+            Program.mysdpbase = null;
+            SdpManager.boardAttached = false;
+            var failure = new Exception[1];
+            Thread thread = StartProgram(failure);
+            try
+            {
+                Form message;
+                while ((message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != Program.mainform)) == null)
+                    Thread.Sleep(50);
+                message.Invoke((Action)message.Close);
+                thread.Join();
+            }
+            finally
+            {
+                SdpManager.boardAttached = true;
+            }
+            Assert.Null(failure[0]);
         }
 
         [Fact]
