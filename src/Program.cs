@@ -779,12 +779,12 @@ namespace SDP_Proj_1
             for (int i = 0; i < 24; i++)                       //latch 24 bits
             {
 
-                // 0xFB clears only the data bit and 0x04 sets it, so the clock bit keeps whatever
+                // ~SDIO clears only the data bit and SDIO sets it, so the clock bit keeps whatever
                 // state the previous step left.
                 if ((spi_data & compare) == 0)
-                    out_data = Convert.ToByte(out_data & Convert.ToByte(0xFB));
+                    out_data = Convert.ToByte(out_data & ~SDIO);
                 else
-                    out_data = Convert.ToByte(out_data | Convert.ToByte(0x04));
+                    out_data = Convert.ToByte(out_data | SDIO);
 
 
                 // Data is presented with the clock low, then the clock is raised and dropped, so
@@ -829,9 +829,9 @@ namespace SDP_Proj_1
             for (int i = 0; i < 16; i++)                       //latch 16 bits
             {
                 if ((spi_data & compare) == 0)
-                    out_data = Convert.ToByte(out_data & Convert.ToByte(0xFB));
+                    out_data = Convert.ToByte(out_data & ~SDIO);
                 else
-                    out_data = Convert.ToByte(out_data | Convert.ToByte(0x04));
+                    out_data = Convert.ToByte(out_data | SDIO);
 
                 out_data = Convert.ToByte(out_data & ~(0x02));                   //clock low
                 mygpio.dataWrite(out_data);
@@ -868,7 +868,7 @@ namespace SDP_Proj_1
                 // makes the chip present the next bit.
                 mygpio.dataRead(out in_data);
 
-                if ((in_data & 0x04) != 0)
+                if ((in_data & SDIO) != 0)
                     reg = reg | 0x01;
 
                 out_data = Convert.ToByte(out_data & ~(0x02));                    //clock low
