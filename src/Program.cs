@@ -678,13 +678,12 @@ namespace SDP_Proj_1
         /// </summary>
         static void Read_func()
         {
-            uint temp, temp2, temp3;
-            short temp4;
+            uint read_data, dc_offset;
+            short filter_corner;
 
-            temp = 0x000000;
-            temp2 = 0x000000;
-            temp3 = 0x000000;
-            temp4 = 0x0000;
+            read_data = 0x000000;
+            dc_offset = 0x000000;
+            filter_corner = 0x0000;
 
 
             spi_data = 0x000000;
@@ -693,12 +692,11 @@ namespace SDP_Proj_1
             spi_data += Convert.ToUInt32(Math.Pow(2, 15));                  //Set high to read not write
             spi_data += Convert.ToUInt32(Math.Pow(2, 4));                   //Read REG 410
 
-            temp = SPI_Read_func(spi_data);
-            temp2 = temp;
+            read_data = SPI_Read_func(spi_data);
 
             // For example, a readback of 0x93 shows the part enabled, offset correction enabled
             // and corner code 3, which is 288MHz.
-            if (((temp2 >> 7) & 0x01) == 0)
+            if (((read_data >> 7) & 0x01) == 0)
             {
                 mainform.textBox2.Text = string.Format("Part Disabled");
                 mainform.textBox2.BackColor=Color.Red;
@@ -708,11 +706,11 @@ namespace SDP_Proj_1
                 mainform.textBox2.Text = string.Format("Part Enabled");
                 mainform.textBox2.BackColor = Color.Green;
             }
-            temp3 = temp;
-            temp3 >>= 4;
-            temp3 = (uint)(temp3 & (1 ));
+            dc_offset = read_data;
+            dc_offset >>= 4;
+            dc_offset = dc_offset & (1 );
 
-            if (temp3 == 0)
+            if (dc_offset == 0)
             {
                 mainform.textBox15.Text = string.Format("DC offset Correction Disabled");
                 mainform.textBox15.BackColor = Color.Red;
@@ -725,34 +723,34 @@ namespace SDP_Proj_1
 
 
             // The conversion cannot overflow, because SPI_Read_func never returns more than 255.
-            temp4 = Convert.ToInt16(temp);                  // Selecting Filter Corner Variables
+            filter_corner = Convert.ToInt16(read_data);     // Selecting Filter Corner Variables
             // Masking with 7 leaves only codes 0 to 7, so one of the eight branches always
             // matches.
-            temp4 = (short)(temp4 & (7 ));
+            filter_corner = (short)(filter_corner & (7 ));
 
 
-        if (temp4 == 0)
+        if (filter_corner == 0)
                 mainform.textBox16.Text = string.Format("Filter Corner = 36MHz");
            
-        else if (temp4 == 1)
+        else if (filter_corner == 1)
                 mainform.textBox16.Text = string.Format("Filter Corner = 72MHz");
             
-        else if (temp4 == 2)
+        else if (filter_corner == 2)
                 mainform.textBox16.Text = string.Format("Filter Corner = 144MHz");
                 
-        else if (temp4 == 3)
+        else if (filter_corner == 3)
                 mainform.textBox16.Text = string.Format("Filter Corner = 288MHz");
             
-        else if (temp4 == 4)
+        else if (filter_corner == 4)
                 mainform.textBox16.Text = string.Format("Filter Corner = 432MHz");
             
-        else if (temp4 == 5)
+        else if (filter_corner == 5)
                 mainform.textBox16.Text = string.Format("Filter Corner = 576MHz");
             
-        else if (temp4 == 6)
+        else if (filter_corner == 6)
                 mainform.textBox16.Text = string.Format("Filter Corner = 720MHz");
             
-        else if (temp4 == 7)
+        else if (filter_corner == 7)
                 mainform.textBox16.Text = string.Format("Filter Bypass Mode");
             
 
