@@ -10,7 +10,7 @@ using Xunit;
 namespace SDP_Proj_1.Tests
 {
     // Each test starts the program through its entry point, acts on the running window, then closes it.
-    public class JobTests
+    public class ProgramTests
     {
         const string Header = "register   spi_data   burn_data        fuse_offset     bit_num";
 
